@@ -49,7 +49,7 @@ namespace WMIHookMenu
         /// <summary>
         /// 亮度值
         /// </summary>
-        private static int[] backlight_value = new int[] { 0, 51, 102, 153, 204, 255 };
+        public static int[] backlight_value = new int[] { 0, 51, 102, 153, 204, 255 };
         
         /// <summary>
         /// Volume 按鈕 UI
