@@ -439,6 +439,9 @@ namespace WMIHookMenu
                 MsgSender.SendExitMessage();
             }
 
+            // The static event would otherwise keep the closed window alive and rebuild it.
+            SystemEvents.DisplaySettingsChanged -= SystemEvents_DisplaySettingsChanged;
+
             if(this.hwndSrc != null)
             {
                 // Removes the hook so the closed window gets no further controller messages.
@@ -661,11 +664,13 @@ namespace WMIHookMenu
                 // 清除 Focus,避免裡面仍有功能一直佔住視窗導致 MainWindow 沒辦法消失
                 gridRight.Width = 32;
 
+                // This must run before colUI is reset, because it subtracts the width the
+                // functions added, which a failed read never added. With three functions, 254
+                // falls back to 32.
+                this.Width -= colUI.Width.Value;
+
                 // 恢復寬度
                 colUI.Width = new GridLength(0);
-                // This must run before fnCnt is reset, because it subtracts the width the
-                // functions added. With three functions, 254 falls back to 32.
-                this.Width -= fnCnt * FnUIWidth;
                 fnCnt = 0;
 
                 // 為了防止視窗閃爍一次,先 Opacity = 0
