@@ -558,11 +558,11 @@ namespace WMIHookMenu
             }
             else if (fb.FnType == WMIHookFnType.ScenaMaxButton)
             {
-                LanuchScenaMax();
+                LaunchScenaMax();
             }
             else if (fb.FnType == WMIHookFnType.BurnRecoveryButton)
             {
-                LanuchBurnRecovery();
+                LaunchBurnRecovery();
             }
             else if (fb.FnType == WMIHookFnType.SideButton)
             {
@@ -744,7 +744,7 @@ namespace WMIHookMenu
         /// <summary>
         /// 執行 ScenaMax
         /// </summary>
-        private void LanuchScenaMax()
+        private void LaunchScenaMax()
         {
             // The helper is expected beside this program's executable.
             String AppFullPath = AppDomain.CurrentDomain.BaseDirectory + @"ScenaMax.exe";
@@ -764,7 +764,7 @@ namespace WMIHookMenu
         /// <summary>
         /// 執行 BurnRecovery
         /// </summary>
-        private void LanuchBurnRecovery()
+        private void LaunchBurnRecovery()
         {
             // This is an absolute path, so no search for the executable takes place.
             String AppFullPath = @"C:\Windows\RE_DRIVE\BurnRecovery\BurnRecovery.exe";
