@@ -339,7 +339,7 @@ namespace WMIHookMenu
                         sidebtnfunction = (SideButtonSetting)(fb.SideBtnPopup.Child as SideButtonSetting);
                         sidebtnfunction.OnPopupSetting += sidebtnfunction_Setting;
                         //側鍵功能Default值
-                        sidebtnfunction.SetSideButtnFunction(fnValue);
+                        sidebtnfunction.SetSideButtonFunction(fnValue);
 
                     }
 

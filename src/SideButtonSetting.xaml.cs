@@ -24,7 +24,7 @@ namespace WMIHookMenu
         /// 標示目前的側鍵功能
         /// </summary>
         /// <param name="value">功能編號</param>
-        public void SetSideButtnFunction(int value)
+        public void SetSideButtonFunction(int value)
         {
             for (int i = 0; i < this.panelFunctions.Children.Count; i++)
             {
