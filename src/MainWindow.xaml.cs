@@ -336,7 +336,7 @@ namespace WMIHookMenu
                         fnSideButton = fb;
                         // The popup content must be a SideButtonSetting. Its default function is
                         // the value read from the file.
-                        sidebtnfunction = (SideButtonSetting)(fb.SideBtnPopup.Child as SideButtonSetting);
+                        sidebtnfunction = fb.SideBtnPopup.Child as SideButtonSetting;
                         sidebtnfunction.OnPopupSetting += sidebtnfunction_Setting;
                         //側鍵功能Default值
                         sidebtnfunction.SetSideButtonFunction(fnValue);
